@@ -25,6 +25,7 @@ public class GameSceneGlobal : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
+		tiltInput.Update();
 		if(Input.GetKeyDown(KeyCode.Escape)) {
 			Application.Quit();
 		}

@@ -51,7 +51,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Abs(float f) => Math.Abs(f);
-		public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
+		public static float Repeat(float t, float length) => (t % length + length) % length;
 	}
 
 	public class Gyroscope {
