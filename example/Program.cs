@@ -8,13 +8,10 @@ public static class Program {
 	public static void Main(string[] args) {
 		Input.joystickNames = args;
 		var scene = new GameSceneGlobal { debugWatch1 = new GUIText(), debugWatch2 = new GUIText(), gravityDirectionArrow = new GameObject(), playField = new GameObject() };
-		string line = Console.ReadLine();
-		if(line != null)
-			Read(line);
+		string line = Read();
 		scene.Start();
 		Console.WriteLine($"start: {Watches(scene)} arrow={Angles(scene.gravityDirectionArrow)} gravity=({Number(Physics2D.gravity.x)}, {Number(Physics2D.gravity.y)})");
-		for(int frame = 1; line != null; frame++, line = Console.ReadLine()) {
-			Read(line);
+		for(int frame = 1; line != null; frame++, line = Read()) {
 			Time.time = (frame - 1) / 60f;
 			scene.Update();
 			TiltInput tilt = TiltInput.Instance();
@@ -26,12 +23,14 @@ public static class Program {
 		}
 	}
 
-	static void Read(string line) {
-		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+	// Sets the input of the next line, if any, and returns that line.
+	static string Read() {
+		string line = Console.ReadLine();
+		string[] words = (line ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		float[] v = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
 		Input.keyDown = null;
 		if(words.Length == 0)
-			return;
+			return line;
 		if(words[0] == "gyro") {
 			Input.gyro = new Gyroscope { gravity = new Vector3(v[0], v[1], v[2]), attitude = Quaternion.Euler(v[3], v[4], v[5]) };
 		} else if(words[0] == "tilt") {
@@ -41,6 +40,7 @@ public static class Program {
 		} else if(words[0] == "esc") {
 			Input.keyDown = KeyCode.Escape;
 		}
+		return line;
 	}
 
 	static string Watches(GameSceneGlobal scene) => $"watch1=\"{scene.debugWatch1.text}\" watch2=\"{scene.debugWatch2.text}\"";
