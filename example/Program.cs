@@ -5,14 +5,16 @@ using System.Linq;
 using UnityEngine;
 
 public static class Program {
+	static Gyroscope gyro = new Gyroscope();
+
 	public static void Main(string[] args) {
 		Input.joystickNames = args;
+		Time.deltaTime = 1 / 60f;
 		var scene = new GameSceneGlobal { debugWatch1 = new GUIText(), debugWatch2 = new GUIText(), gravityDirectionArrow = new GameObject(), playField = new GameObject() };
 		string line = Read();
 		scene.Start();
 		Console.WriteLine($"start: {Watches(scene)} arrow={Angles(scene.gravityDirectionArrow)} gravity=({Number(Physics2D.gravity.x)}, {Number(Physics2D.gravity.y)})");
 		for(int frame = 1; line != null; frame++, line = Read()) {
-			Time.time = (frame - 1) / 60f;
 			scene.Update();
 			TiltInput tilt = TiltInput.Instance();
 			Console.WriteLine($"frame {frame}: {Watches(scene)} arrow={Angles(scene.gravityDirectionArrow)} field={Angles(scene.playField)} calibrating={tilt.IsCalibrating()} attitude={Text(tilt.GetAttitude().eulerAngles)} screen={Number(tilt.GetScreenRotationAngle())}");
@@ -32,7 +34,9 @@ public static class Program {
 		if(words.Length == 0)
 			return line;
 		if(words[0] == "gyro") {
-			Input.gyro = new Gyroscope { gravity = new Vector3(v[0], v[1], v[2]), attitude = Quaternion.Euler(v[3], v[4], v[5]) };
+			Input.gyro = gyro;
+			gyro.gravity = new Vector3(v[0], v[1], v[2]);
+			gyro.attitude = Quaternion.Euler(v[3], v[4], v[5]);
 		} else if(words[0] == "tilt") {
 			Input.gyro = null;
 			Input.axes["Tilt X"] = v[0];

@@ -15,6 +15,9 @@ public class GameSceneGlobal : MonoBehaviour {
 		debugWatch1.text = "";
 		debugWatch2.text = "";
 		
+		// A device's gyro is disabled until enabled; this comes before TiltInput looks for it.
+		if(Input.gyro != null)
+			Input.gyro.enabled = true;
 		tiltInput = TiltInput.Instance();
 		// Start orientation for the arrow, used until a non-negligible gravity reading arrives in
 		// Update.

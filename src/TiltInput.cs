@@ -74,9 +74,8 @@ public class TiltInput {
 			if(haveInitialRotation == 60)
 				currRotation = estimate;
 		} else {
-			// The slerp factor grows with total time, so at speed 0.2 it reaches 1 at 5 seconds
-			// and the smoothing then stops.
-			unadjustedCurrRotation = Quaternion.Slerp(unadjustedPrevRotation, estimate, Time.time * slerpSpeed);
+			// The slerp factor is per frame, so the smoothing goes on however long the game runs.
+			unadjustedCurrRotation = Quaternion.Slerp(unadjustedPrevRotation, estimate, Time.deltaTime * slerpSpeed);
 			// Attitude is reported relative to the calibrated reference.
 			currRotation = Quaternion.Inverse(initialRotation) * unadjustedCurrRotation;
 		}

@@ -54,10 +54,12 @@ namespace UnityEngine {
 		public static float Repeat(float t, float length) => (t % length + length) % length;
 	}
 
+	// As on a device, disabled until enabled, and gravity reads zero while disabled.
 	public class Gyroscope {
-		public Vector3 gravity;
+		Vector3 g;
+		public Vector3 gravity { get => enabled ? g : new Vector3(); set => g = value; }
 		public Quaternion attitude;
-		public bool enabled = true;
+		public bool enabled;
 	}
 
 	public static class Input {
@@ -71,7 +73,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics2D { public static Vector2 gravity; }
-	public static class Time { public static float time; }
+	public static class Time { public static float deltaTime; }
 	public static class Application {
 		public static bool quitAsked;
 		public static void Quit() => quitAsked = true;

@@ -6,23 +6,22 @@ using Xunit;
 // The scene built as example/ builds it; the stand-in's statics are shared, so all of these stay in one class.
 public class SceneTests {
 	GameSceneGlobal scene = new GameSceneGlobal { debugWatch1 = new GUIText(), debugWatch2 = new GUIText(), gravityDirectionArrow = new GameObject(), playField = new GameObject() };
-	int frame;
 
 	public SceneTests() {
 		typeof(TiltInput).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Input.keyDown = null;
 		Input.axes.Clear();
 		Application.quitAsked = false;
+		Time.deltaTime = 1 / 60f;
+		Input.gyro = new Gyroscope { attitude = Quaternion.Euler(0, 0, 30) };
 		Gyro(0, -1);
 	}
 
-	static void Gyro(float x, float y) { Input.gyro = new Gyroscope { gravity = new Vector3(x, y, 0), attitude = Quaternion.Euler(0, 0, 30) }; }
+	static void Gyro(float x, float y) { Input.gyro.gravity = new Vector3(x, y, 0); }
 
 	void Frames(int count) {
-		for(int i = 0; i < count; i++) {
-			Time.time = frame++ / 60f;
+		for(int i = 0; i < count; i++)
 			scene.Update();
-		}
 	}
 
 	static string Angles(Quaternion q) => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", q.eulerAngles.x, q.eulerAngles.y, q.eulerAngles.z);
@@ -86,13 +85,15 @@ public class SceneTests {
 		Assert.False(tilt.IsCalibrating());
 		Assert.Equal("(0.0, 0.0, 30.0)", Angles(tilt.GetAttitude()));
 		Frames(1);
-		Assert.Equal("(0.0, 0.0, 336.0)", Angles(tilt.GetAttitude()));
-		Assert.Equal(174f, tilt.GetScreenRotationAngle(), 1);
+		Assert.Equal("(0.0, 0.0, 330.1)", Angles(tilt.GetAttitude()));
+		Assert.Equal(179.9f, tilt.GetScreenRotationAngle(), 1);
+		Frames(300);
+		Assert.Equal(161f, tilt.GetScreenRotationAngle(), 1);
 	}
 
 	[Fact]
-	public void DisabledGyroCountsAsNoneAndTheAxesTilt() {
-		Input.gyro.enabled = false;
+	public void WithoutGyroTheAxesTilt() {
+		Input.gyro = null;
 		Input.axes["Tilt X"] = 0.5f;
 		Input.axes["Tilt Y"] = 0.25f;
 		scene.Start();
@@ -100,7 +101,7 @@ public class SceneTests {
 		Assert.False(tilt.HasGyro());
 		Frames(300);
 		Assert.False(tilt.IsCalibrating());
-		Assert.Equal("(315.0, 0.0, 89.9)", Angles(tilt.GetAttitude()));
-		Assert.Equal(90.1f, tilt.GetScreenRotationAngle(), 1);
+		Assert.Equal("(358.2, 1.7, 4.1)", Angles(tilt.GetAttitude()));
+		Assert.Equal(175.9f, tilt.GetScreenRotationAngle(), 1);
 	}
 }
