@@ -18,8 +18,7 @@ public class TiltInput {
 		string[] names = Input.GetJoystickNames();
         foreach (string name in names)
         {
-            string hardwareType = name;
-            Debug.Log("Found Joystick: " + hardwareType);
+            Debug.Log("Found Joystick: " + name);
         }
 	}
 	
