@@ -10,9 +10,9 @@ public class TiltInput {
 	private TiltInput() {
 		// If has gyro, we can sample in the beginning and run with it, computer mode we can take a few frames for the mouse to settle then run once
 		if(HasGyro()) {
-			haveInitialRotation = 0;
+			calibrationFrames = 0;
 		} else {
-			haveInitialRotation = 60;
+			calibrationFrames = 60;
 		}
 		
 		string[] names = Input.GetJoystickNames();
@@ -35,7 +35,7 @@ public class TiltInput {
 	}
 	
 	public bool IsCalibrating() {
-		return haveInitialRotation < 60;
+		return calibrationFrames < 60;
 	}
 	
 	
@@ -69,8 +69,8 @@ public class TiltInput {
 		// reaches 60 becomes the reference.
 		if(IsCalibrating()) {
 			initialRotation = estimate;
-			haveInitialRotation++;
-			if(haveInitialRotation == 60)
+			calibrationFrames++;
+			if(calibrationFrames == 60)
 				currRotation = estimate;
 		} else {
 			// The slerp factor is per frame, so the smoothing goes on however long the game runs.
@@ -89,7 +89,7 @@ public class TiltInput {
 		return 180f - unadjustedCurrRotation.eulerAngles.z;
 	}
 	
-	private int haveInitialRotation;
+	private int calibrationFrames;
 	private Quaternion initialRotation = Quaternion.identity;
 	private Quaternion currRotation = Quaternion.identity; // Quaternion.identity means "no rotation"
 	private Quaternion unadjustedPrevRotation = Quaternion.identity;
